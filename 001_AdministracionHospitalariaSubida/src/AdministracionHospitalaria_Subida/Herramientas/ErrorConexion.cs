@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.Net;
 using Java.Net;
-using Java.IO;
 using System.Threading.Tasks;
 
 namespace blog.qualario.com

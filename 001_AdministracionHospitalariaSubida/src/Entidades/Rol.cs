@@ -1,0 +1,9 @@
+namespace Entidades
+{
+    public class Rol
+    {
+        public int Id_rol { get; set; }
+        public string Nombre_rol { get; set; }
+        public string Detalle_rol { get; set; }
+    }
+}
