@@ -15,7 +15,7 @@ namespace Pruebas
 {
     // Cada trabajo de las pantallas, a través de new App() y sus páginas como la app las une,
     // contra la base que inició el comando del README.
-    public class PruebasPantallas
+    public class PruebasPantallas : IDisposable
     {
         static readonly DateTime Lunes = DateTime.Today.AddDays(8 - (int)DateTime.Today.DayOfWeek);
 
@@ -73,6 +73,9 @@ namespace Pruebas
             Control<Picker>("pickHora").SelectedItem = hora;
             Tocar("btnAgendar");
         }
+
+        // Ninguna sesión queda abierta para la app que se inicie después.
+        public void Dispose() => General.escribirArchivo("datos", "0000000000");
 
         [Fact]
         public void IniciarSesion()
