@@ -57,7 +57,7 @@ namespace Presentacion.Views
                             Roles = 2
                         });
 
-                        bool ingresoPaciente = pacienteLN.IngresarPaciente(new Paciente
+                        bool ingresoPaciente = ingresoUsuario && pacienteLN.IngresarPaciente(new Paciente
                         {
                             Id_paciente = int.Parse((new PacienteLN().ListarPaciente().Select(x => x.Id_paciente).DefaultIfEmpty(0).Max() + 1).ToString()),
                             Cedula_usuario = txtCedula.Text,
