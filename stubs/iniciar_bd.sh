@@ -7,7 +7,9 @@ cd "$(dirname "$0")/.."
 command -v pg_ctlcluster >/dev/null || { apt-get update -q && apt-get install -y -q postgresql; }
 version=$(ls /usr/lib/postgresql | sort -n | tail -1)
 pg_lsclusters -h | grep -q "^$version main" || pg_createcluster "$version" main
-pg_ctlcluster "$version" main status >/dev/null || pg_ctlcluster "$version" main start
+# A server that was killed leaves its lock files, whose pid may still be taken: only an answer counts.
+pg_isready -q || { rm -f "/var/lib/postgresql/$version/main/postmaster.pid" /var/run/postgresql/.s.PGSQL.5432.lock
+    pg_ctlcluster "$version" main start; }
 PGOPTIONS=--client-min-messages=warning runuser -u postgres -- psql -q -v ON_ERROR_STOP=1 <<'SQL'
 DROP DATABASE IF EXISTS "PelneNor" WITH (FORCE);
 DROP ROLE IF EXISTS app_user;
