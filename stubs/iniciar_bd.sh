@@ -1,7 +1,7 @@
 #!/bin/sh
 # Stand-in for the SQL Server that Conexion names: starts this machine's PostgreSQL (Debian's
 # package, installed when missing), creates the role, password and database of Conexion's
-# connection string, and loads part 001's schema afresh, with the text '+' that T-SQL joins with.
+# connection string, and loads the data layer's schema afresh, with the text '+' that T-SQL joins with.
 set -e
 cd "$(dirname "$0")/.."
 command -v pg_ctlcluster >/dev/null || { apt-get update -q && apt-get install -y -q postgresql; }
@@ -18,4 +18,4 @@ CREATE DATABASE "PelneNor" OWNER app_user;
 SQL
 PGPASSWORD=YOUR_PASSWORD psql -q -v ON_ERROR_STOP=1 -h "${PGHOST:-127.0.0.1}" -p "${PGPORT:-5432}" \
     -U app_user -d PelneNor -c 'CREATE OPERATOR + (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat)' \
-    -f 001_AdministracionHospitalariaSubida/src/AdministracionHospitalaria_Subida/Esquema.sql
+    -f Datos/Esquema.sql
