@@ -3,23 +3,24 @@ namespace Presentacion.Views
 	using System;
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;
+	using Presentacion.ListPageViewModel;
 	
 	
-	[global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-	public partial class Historial : global::Xamarin.Forms.ContentPage
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class Historial : ContentPage
 	{
 		
 		public Historial()
 		{
-			this.InitializeComponent();
-			this.BindingContext = new Presentacion.ListPageViewModel.ListHistorialPageViewModel(Datos.CacheUsuario.Cedula);
+			InitializeComponent();
+			BindingContext = new ListHistorialPageViewModel(Datos.CacheUsuario.Cedula);
 		}
 		
-		private void ListView_Refreshing(object sender, System.EventArgs e)
+		private void ListView_Refreshing(object sender, EventArgs e)
 		{
 			lista.RefreshCommand = new Command(() =>
 		{
-			this.BindingContext = new Presentacion.ListPageViewModel.ListHistorialPageViewModel(Datos.CacheUsuario.Cedula);
+			BindingContext = new ListHistorialPageViewModel(Datos.CacheUsuario.Cedula);
 		});
 			
 			lista.IsRefreshing = false;
