@@ -19,11 +19,10 @@ namespace Logica
         }
         public static String leerArchivo(string archivo)
         {
-            String archi = "0000000000";
             string path = Path.Combine(DEFAULTPATH, archivo);
             if (!File.Exists(path))
             {
-                return archi;
+                return "0000000000";
             }
             return File.ReadAllText(path);
 

@@ -11,14 +11,12 @@ namespace Presentacion.ListPageViewModel
     public class ListHistorialPageViewModel
     {
         public ObservableCollection<ListHistorialViewModel> HistorialList { get; set; }
-        List<HistorialP> list1;
         List<HistorialP> listHistorial;
 
 
         public ListHistorialPageViewModel(String cedula)
         {            
-             list1 = new HistorialLN().ListarHistorial(cedula);
-             listHistorial = list1.OrderBy(x => x.Fecha).ToList();
+             listHistorial = new HistorialLN().ListarHistorial(cedula).OrderBy(x => x.Fecha).ToList();
              HistorialList = new ObservableCollection<ListHistorialViewModel>();
             for (int i = 0; i < listHistorial.Count; i++)
             {

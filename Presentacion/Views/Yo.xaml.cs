@@ -47,7 +47,7 @@ namespace Presentacion.Views
 
         private Boolean comprobarCampos()
         {
-            return (txtNombre.Text.Equals("") || txtApellido.Text.Equals("") || txtDireccion.Text.Equals("") || txtTelefono.Text.Equals("")) ? false : true;
+            return !(txtNombre.Text.Equals("") || txtApellido.Text.Equals("") || txtDireccion.Text.Equals("") || txtTelefono.Text.Equals(""));
         }
 
         private void habilitar_entry()
