@@ -7,7 +7,7 @@ namespace Datos
 {
     public class PacienteCD : Conexion
     {
-        public Boolean IngresarPaciente(Paciente u)
+        public Boolean IngresarPaciente(Paciente p)
         {
             try
             {
@@ -20,19 +20,19 @@ namespace Datos
                         command.Connection = connection;
                         command.CommandType = System.Data.CommandType.Text;
                         command.CommandText = "insert into PACIENTE values (@id_paciente, @cedula_usuario, @nombre_paciente,@apellido_paciente, @direccion_paciente, @telefono_paciente, @sexo_paciente) ";
-                        command.Parameters.AddWithValue("@id_paciente", u.Id_paciente);
-                        command.Parameters.AddWithValue("@cedula_usuario", u.Cedula_usuario);
-                        command.Parameters.AddWithValue("@nombre_paciente", u.Nombre_paciente);
-                        command.Parameters.AddWithValue("@apellido_paciente", u.Apellido_paciente);
-                        command.Parameters.AddWithValue("@direccion_paciente", u.Direccion_paciente);
-                        command.Parameters.AddWithValue("@telefono_paciente", u.Telefono_paciente);
-                        command.Parameters.AddWithValue("@sexo_paciente", u.Sexo_paciente);
+                        command.Parameters.AddWithValue("@id_paciente", p.Id_paciente);
+                        command.Parameters.AddWithValue("@cedula_usuario", p.Cedula_usuario);
+                        command.Parameters.AddWithValue("@nombre_paciente", p.Nombre_paciente);
+                        command.Parameters.AddWithValue("@apellido_paciente", p.Apellido_paciente);
+                        command.Parameters.AddWithValue("@direccion_paciente", p.Direccion_paciente);
+                        command.Parameters.AddWithValue("@telefono_paciente", p.Telefono_paciente);
+                        command.Parameters.AddWithValue("@sexo_paciente", p.Sexo_paciente);
 
                         return command.ExecuteNonQuery() > 0;
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw;
             }
@@ -69,7 +69,7 @@ namespace Datos
             return p;
         }
 
-        public Boolean ActualizarPaciente(Paciente u)
+        public Boolean ActualizarPaciente(Paciente p)
         {
             using (connection = new SqlConnection(cadenaConexion))
             {
@@ -79,11 +79,11 @@ namespace Datos
                     command.Connection = connection;
                     command.CommandType = System.Data.CommandType.Text;
                     command.CommandText = "update PACIENTE set nombre_paciente= @nombre_paciente, apellido_paciente=@apellido_paciente, direccion_paciente=@direccion_paciente,telefono_paciente=@telefono_paciente where cedula_usuario=@cedula_usuario";
-                    command.Parameters.AddWithValue("@cedula_usuario", u.Cedula_usuario);
-                    command.Parameters.AddWithValue("@nombre_paciente", u.Nombre_paciente);
-                    command.Parameters.AddWithValue("@apellido_paciente", u.Apellido_paciente);
-                    command.Parameters.AddWithValue("@direccion_paciente", u.Direccion_paciente);
-                    command.Parameters.AddWithValue("@telefono_paciente", u.Telefono_paciente);
+                    command.Parameters.AddWithValue("@cedula_usuario", p.Cedula_usuario);
+                    command.Parameters.AddWithValue("@nombre_paciente", p.Nombre_paciente);
+                    command.Parameters.AddWithValue("@apellido_paciente", p.Apellido_paciente);
+                    command.Parameters.AddWithValue("@direccion_paciente", p.Direccion_paciente);
+                    command.Parameters.AddWithValue("@telefono_paciente", p.Telefono_paciente);
 
                     return command.ExecuteNonQuery() > 0;
                 }

@@ -28,7 +28,7 @@ namespace Datos
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw;
             }

@@ -13,9 +13,9 @@ namespace Logica
             return usuarioCD.IngresarUsuario(u);
         }
 
-        public bool ComprobarLogin(string correo, string contrasena)
+        public bool ComprobarLogin(string cedula, string contrasena)
         {
-            return usuarioCD.VerificarLogin(correo, contrasena);
+            return usuarioCD.VerificarLogin(cedula, contrasena);
         }
 
         public List<Usuario> ListarUsuario()

@@ -45,7 +45,7 @@ namespace blog.qualario.com
                 //hay datos
                 return true;
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
                 //No hay datos disponibles en la fuente de datos
                 return false;
