@@ -59,7 +59,7 @@ namespace Presentacion.Views
 
                         bool ingresoPaciente = ingresoUsuario && pacienteLN.IngresarPaciente(new Paciente
                         {
-                            Id_paciente = new PacienteLN().ListarPaciente().Select(x => x.Id_paciente).DefaultIfEmpty(0).Max() + 1,
+                            Id_paciente = pacienteLN.ListarPaciente().Select(x => x.Id_paciente).DefaultIfEmpty(0).Max() + 1,
                             Cedula_usuario = txtCedula.Text,
                             Nombre_paciente = txtNombre.Text,
                             Apellido_paciente = txtApellido.Text,
